@@ -1,7 +1,4 @@
-using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
-using Autodesk.Revit.DB.Structure;
-using Autodesk.Revit.DB.Structure.StructuralSections;
 
 namespace RevitOP
 {
