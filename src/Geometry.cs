@@ -41,9 +41,6 @@ namespace RevitOP
                         if (_Solid != null && _Solid.Faces.Size > 0)
                         {
                             solids.Add(_Solid);
-                            // Only the first non-empty top-level solid is kept, but all non-empty
-                            // solids inside instances are collected.
-                            break;
                         }
                     }
                     else if (geo is GeometryInstance)
@@ -170,7 +167,7 @@ namespace RevitOP
         /// <returns></returns>
         public static List<Face> GetBottomFace(Solid solid)
         {
-            // Named bottom, but it keeps faces whose normal at UV (0,0) points up (+Z).
+            // Keeps the faces whose normal at UV (0,0) points down (-Z).
             if (solid == null)
             {
                 return null;
@@ -184,7 +181,7 @@ namespace RevitOP
                     // The normal is sampled only at UV (0,0), so curved faces are judged by that
                     // one point.
                     XYZ v = fa.ComputeNormal(new UV());
-                    if (v.IsAlmostEqualTo(new XYZ(0, 0, 1)))
+                    if (v.IsAlmostEqualTo(new XYZ(0, 0, -1)))
                     {
                         faces.Add(fa);
                     }
@@ -205,8 +202,7 @@ namespace RevitOP
         /// <returns></returns>
         public static Face GetTopFace(Solid solid)
         {
-            // Named top, but it returns the first face whose normal at UV (0,0) points down (-Z),
-            // or null.
+            // Returns the first face whose normal at UV (0,0) points up (+Z), or null.
             if (solid == null)
             {
                 return null;
@@ -217,7 +213,7 @@ namespace RevitOP
                 foreach (Face fa in solid.Faces)
                 {
                     XYZ v = fa.ComputeNormal(new UV());
-                    if (v.IsAlmostEqualTo(new XYZ(0, 0, -1)))
+                    if (v.IsAlmostEqualTo(new XYZ(0, 0, 1)))
                     {
                         return fa;
                     }

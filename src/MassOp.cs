@@ -56,8 +56,6 @@ namespace RevitOP
 
             try
             {
-                // GetSolid keeps only the first top-level solid, so masses with several solids may
-                // be summed only partly.
                 List<Solid> solids = Geometry.GetSolid(mass);
                 if (solids == null || solids.Count == 0)
                 {
@@ -68,7 +66,6 @@ namespace RevitOP
 
                 foreach(Solid solid in solids)
                 {
-                    // GetBottomFace returns faces whose normal points up, despite its name.
                     List<Face> faces = Geometry.GetBottomFace(solid);
                     if (faces == null || faces.Count == 0)
                     {
