@@ -21,8 +21,6 @@ namespace Autodesk.Revit.DB
     /// </summary>
     public class Document
     {
-        private int lastId = 0;
-
         internal List<Element> Elements { get; } = new List<Element>();
 
         public View ActiveView { get; set; }
@@ -46,8 +44,7 @@ namespace Autodesk.Revit.DB
         internal ElementId Add(Element element)
         {
             Elements.Add(element);
-            lastId++;
-            return new ElementId(lastId);
+            return new ElementId(Elements.Count);
         }
     }
 }
