@@ -77,16 +77,11 @@ namespace RevitOP
 
                 //按类别名称过滤
                 List<string> catFilter = GlobalControl.GetCategoryFilter();
-                // If either filter list is empty, no exclusion runs at all, not even the other
-                // list or the mass-name rule.
-                if (catFilter == null || catFilter.Count == 0)
-                {
-                    return els;
-                }
-
                 //按类别编码过滤
                 List<string> codeFilter = GlobalControl.GetCodeFilter();
-                if (codeFilter == null || codeFilter.Count == 0)
+                // Only when both filter lists are empty does no exclusion run, not even the
+                // mass-name rule.
+                if ((catFilter == null || catFilter.Count == 0) && (codeFilter == null || codeFilter.Count == 0))
                 {
                     return els;
                 }

@@ -50,10 +50,10 @@ namespace RevitOP
         {
             List<string> filters = new List<string>();
 
-            // Lines are split on CRLF only; tabs and spaces are removed everywhere, so "Generic
+            // Lines are split on CRLF or LF; tabs and spaces are removed everywhere, so "Generic
             // Models" becomes "GenericModels".
             string txt = Utils.Common.Xml.GetConfigInnerText("CategoryFilter");
-            string[] txts = txt.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+            string[] txts = txt.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
             foreach(string line in txts)
             {
                 if(line==null)
@@ -61,8 +61,7 @@ namespace RevitOP
                     continue;
                 }
 
-                // Stray CR or LF left over from LF-only files is stripped here, and blank lines
-                // are dropped.
+                // A stray CR is stripped here, and blank lines are dropped.
                 string filter = line.Replace("\r", "").Replace("\n", "").Replace("\t", "").Replace(" ", "");
                 if (filter != "")
                 {
@@ -83,7 +82,7 @@ namespace RevitOP
 
             // Same parsing as the category filter, using the CodeFilter node.
             string txt = Utils.Common.Xml.GetConfigInnerText("CodeFilter");
-            string[] txts = txt.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+            string[] txts = txt.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
             foreach (string line in txts)
             {
                 if (line == null)

@@ -5,10 +5,15 @@ namespace RevitOP
     public class LevelOp
     {
         /// <summary>
-        /// Cached on first call from the first element's document and never refreshed, so later
-        /// documents reuse these levels.
+        /// Cached from the element's document, and read again when an element of another
+        /// document comes.
         /// </summary>
         public static Level[] StructLevels = null;
+
+        /// <summary>
+        /// The document that StructLevels were read from.
+        /// </summary>
+        private static Document StructLevelsDocument = null;
 
         public static string GetLevelName(Element el)
         {
@@ -19,9 +24,10 @@ namespace RevitOP
 
             try
             {
-                if(StructLevels==null)
+                if(StructLevels==null || !el.Document.Equals(StructLevelsDocument))
                 {
                     StructLevels = Collector.GetLevels(el.Document);
+                    StructLevelsDocument = el.Document;
                     if(StructLevels==null || StructLevels.Length==0)
                     {
                         return null;

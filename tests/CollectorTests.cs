@@ -51,7 +51,7 @@ namespace RevitOP.Tests
         }
 
         [Fact]
-        public void GetRevitInstance_DropsConfiguredCategoriesZoneMassesAndCodes_OnlyWhenBothListsAreSet()
+        public void GetRevitInstance_DropsConfiguredCategoriesZoneMassesAndCodes_WhenEitherListIsSet()
         {
             Document doc = new Document();
             Category mass = new Category("体量", BuiltInCategory.OST_Mass);
@@ -67,12 +67,15 @@ namespace RevitOP.Tests
             new FamilyInstance(linked, "linked window", new Category("窗"));
             new RevitLinkInstance(doc, "link", linked);
 
-            // CRLF lines, with spaces, tabs and blank lines dropped.
-            SetFilters("\r\n  窗 \r\n\r\n\t栏 杆\r\n", "30-01\r\n");
+            // CRLF or LF lines, with spaces, tabs and blank lines dropped.
+            SetFilters("\r\n  窗 \n\t栏 杆\r\n\r\n", "30-03\n30-01\r\n");
             Assert.Equal("体量_区域_B,other wall", Names(doc));
 
+            SetFilters("", "30-01");
+            Assert.Equal("window,railing,体量_区域_B,other wall,linked window", Names(doc));
+
             SetFilters("窗", "");
-            Assert.Equal("window,railing,区域_A,体量_区域_B,coded wall,other wall,linked window", Names(doc));
+            Assert.Equal("railing,体量_区域_B,coded wall,other wall", Names(doc));
         }
     }
 

@@ -4,7 +4,7 @@ using Xunit;
 namespace RevitOP.Tests
 {
     /// <summary>
-    /// LevelOp caches the levels of the first document it sees, so each test clears the cache.
+    /// LevelOp caches the levels of the document it last read; each test clears the cache.
     /// </summary>
     public class LevelOpTests
     {
@@ -24,6 +24,12 @@ namespace RevitOP.Tests
             Element wall = new HostObject(doc, "wall", new Category("墙")).WithBox(0, 0, 12, 1, 1, 25);
 
             Assert.Equal("2F", LevelOp.GetLevelName(wall));
+
+            Document other = new Document();
+            new Level(other, "F1", 0);
+            new Level(other, "F2", 5);
+            Element slab = new HostObject(other, "slab", new Category("楼板")).WithBox(0, 0, 6, 1, 1, 7);
+            Assert.Equal("F2", LevelOp.GetLevelName(slab));
         }
 
         [Theory]
