@@ -10,7 +10,7 @@ namespace RevitOP.Utils.Common
     internal class Xml
     {
         /// <summary>
-        /// 获取config.xml配置文件里指定的标签InnerTetx
+        /// 获取config.xml配置文件里指定的标签InnerText
         /// </summary>
         /// <param name="tagName">标签名</param>
         public static string GetConfigInnerText(string tagName)
@@ -21,7 +21,7 @@ namespace RevitOP.Utils.Common
             }
             try
             {
-                string path = Path.Combine(GlobalVar.ConfigPath, "config.xml");
+                string path = Path.Combine(GlobalVar.ConfigPath, GlobalVar.CfgFileName);
                 var xmlDoc = new XmlDocument();
                 xmlDoc.Load(path);
                 XmlNodeList nodeList = xmlDoc.GetElementsByTagName(tagName);
@@ -36,7 +36,7 @@ namespace RevitOP.Utils.Common
         }
 
         /// <summary>
-        ///  编辑config.xml配置文件里指定的标签InnerTetx
+        ///  编辑config.xml配置文件里指定的标签InnerText
         /// </summary>
         public static void SetConfigInnerText(string tagName, string value)
         {
@@ -47,7 +47,7 @@ namespace RevitOP.Utils.Common
             }
             try
             {
-                string path = Path.Combine(GlobalVar.ConfigPath, "config.xml");
+                string path = Path.Combine(GlobalVar.ConfigPath, GlobalVar.CfgFileName);
                 var xmlDoc = new XmlDocument();
                 xmlDoc.Load(path);
                 XmlNodeList nodeList = xmlDoc.GetElementsByTagName(tagName);
@@ -66,22 +66,22 @@ namespace RevitOP.Utils.Common
         /// 获取config.xml配置文件里指定的标签指定的属性值
         /// </summary>
         /// <param name="tagName">标签名</param>
-        /// <param name="arrName">属性名</param>
-        public static string GetConfigInnerAttribute(string tagName, string arrName)
+        /// <param name="attrName">属性名</param>
+        public static string GetConfigInnerAttribute(string tagName, string attrName)
         {
-            if (string.IsNullOrEmpty(tagName) || string.IsNullOrEmpty(arrName))
+            if (string.IsNullOrEmpty(tagName) || string.IsNullOrEmpty(attrName))
             {
                 return null;
             }
             try
             {
-                string path = Path.Combine(GlobalVar.ConfigPath, "config.xml");
+                string path = Path.Combine(GlobalVar.ConfigPath, GlobalVar.CfgFileName);
                 var xmlDoc = new XmlDocument();
                 xmlDoc.Load(path);
                 XmlNodeList nodeList = xmlDoc.GetElementsByTagName(tagName);
                 // When the attribute is missing the lookup gives null and reading its value
                 // throws.
-                XmlAttribute xmlAttribute = nodeList[0].Attributes[arrName];
+                XmlAttribute xmlAttribute = nodeList[0].Attributes[attrName];
                 return xmlAttribute.Value;
             }
             catch
