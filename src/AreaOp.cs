@@ -37,7 +37,7 @@ namespace RevitOP
                     return 0.0;
                 }
 
-                double Area = 0.0;
+                double area = 0.0;
                 foreach (Area a in areas)
                 {
                     // The name is read from the "名称" instance parameter in the identity data
@@ -55,12 +55,12 @@ namespace RevitOP
                         continue;
                     }
 
-                    Area = Area + a.Area;
+                    area = area + a.Area;
                 }
 
                 // Revit returns square feet; 0.09290304 converts to square meters, e.g. 100 ft²
                 // gives 9.290304 m².
-                return Area * 0.09290304;
+                return area * 0.09290304;
             }
             catch
             {
@@ -156,10 +156,8 @@ namespace RevitOP
                         continue;
                     }
 
-                    Level _Level = a.Level;
                     // An Area without a level would make a.Level null here and throw.
-                    string _LevelName = _Level.Name;
-                    if (_LevelName != levelName)
+                    if (a.Level.Name != levelName)
                     {
                         continue;
                     }
@@ -200,7 +198,7 @@ namespace RevitOP
                     return 0.0;
                 }
 
-                double Area = 0.0;
+                double area = 0.0;
                 foreach (Area a in _Areas)
                 {
                     string _AreaName = ParameterOp.GetInstParameter(a, "名称", BuiltInParameterGroup.PG_IDENTITY_DATA);
@@ -214,18 +212,16 @@ namespace RevitOP
                         continue;
                     }
 
-                    Level _Level = a.Level;
-                    string _LevelName = _Level.Name;
-                    if (_LevelName != levelName)
+                    if (a.Level.Name != levelName)
                     {
                         continue;
                     }
 
-                    Area = Area + a.Area;
+                    area = area + a.Area;
                 }
 
                 // Square feet to square meters, the same factor as above.
-                return Area * 0.09290304;
+                return area * 0.09290304;
             }
             catch
             {
