@@ -28,16 +28,16 @@ namespace RevitOP
 
             try
             {
-                List<Element> _Els = GetInstInDocument(doc);
-                if (_Els != null)
+                List<Element> _DocEls = GetInstInDocument(doc);
+                if (_DocEls != null)
                 {
-                    els.AddRange(_Els);
+                    els.AddRange(_DocEls);
                 }
 
-                List<Element> _Els1 = GetInstInLink(doc);
-                if (_Els1 != null)
+                List<Element> _LinkEls = GetInstInLink(doc);
+                if (_LinkEls != null)
                 {
-                    els.AddRange(_Els1);
+                    els.AddRange(_LinkEls);
                 }
 
                 return els;
