@@ -10,11 +10,6 @@ namespace RevitOP
         /// </summary>
         public static Level[] StructLevels = null;
 
-        /// <summary>
-        /// The document that StructLevels were read from.
-        /// </summary>
-        private static Document StructLevelsDocument = null;
-
         public static string GetLevelName(Element el)
         {
             if(el==null)
@@ -24,10 +19,9 @@ namespace RevitOP
 
             try
             {
-                if(StructLevels==null || !el.Document.Equals(StructLevelsDocument))
+                if(StructLevels==null || StructLevels.Length==0 || !el.Document.Equals(StructLevels[0].Document))
                 {
                     StructLevels = Collector.GetLevels(el.Document);
-                    StructLevelsDocument = el.Document;
                     if(StructLevels==null || StructLevels.Length==0)
                     {
                         return null;
